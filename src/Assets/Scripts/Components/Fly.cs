@@ -1,0 +1,9 @@
+using UnityEngine;
+
+public class Fly : MonoBehaviour
+{
+    void Start()
+    {
+        animation.Play("fly");
+    }
+}

@@ -1,0 +1,10 @@
+using UnityEngine;
+
+public class Idle : MonoBehaviour {
+
+    void Start()
+    {
+        animation.Play("idle");
+    }
+
+}
