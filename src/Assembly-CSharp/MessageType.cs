@@ -1,0 +1,6 @@
+public enum MessageType {
+  Notification,
+  Confirm,
+  Question2,
+  Question3
+}

@@ -1,0 +1,5 @@
+public enum SoundCat {
+	Ambient,
+	Rhythm,
+	Custom
+}

@@ -1,0 +1,10 @@
+public enum AchieveCategory
+{
+    DungeonPerfect,
+    DungeonPoints,
+    DungeonMaster,
+    PackUnlock,
+    PackMaster,
+    PlayerPoints,
+    PlayerLevel
+}

@@ -1,0 +1,17 @@
+using UnityEngine;
+using Xunit;
+
+public class StartTests {
+	[Fact]
+	public void TheStartShowsTheLogoThenTheSplashThenTheStartMenu() {
+		using (var play = new Play()) {
+			string screen = play.Do("wait 3");
+			Assert.True(screen.IndexOf("== PreLoader") < screen.IndexOf("== SplashScreen"));
+			Assert.True(screen.IndexOf("== SplashScreen") < screen.IndexOf("== StartMenu"));
+			Assert.Equal("StartMenu", Application.loadedLevelName);
+			foreach (string button in new[] { "exitIcon", "garnetorIcon", "playIcon", "optionsIcon" }) {
+				Assert.Contains("Button '" + button + "'", screen);
+			}
+		}
+	}
+}
