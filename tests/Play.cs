@@ -23,6 +23,11 @@ public sealed class Play : IDisposable {
 		return screen;
 	}
 
+	// From the first start to the start menu, English chosen.
+	public string ToStartMenu() {
+		return Do("wait 3", "tap 160 190");
+	}
+
 	// Quits as the player does and starts the program again on the same PlayerPrefs.
 	public void Restart() {
 		Do("quit");

@@ -8,10 +8,12 @@ public class StartTests {
 			string screen = play.Do("wait 3");
 			Assert.True(screen.IndexOf("== PreLoader") < screen.IndexOf("== SplashScreen"));
 			Assert.True(screen.IndexOf("== SplashScreen") < screen.IndexOf("== StartMenu"));
+			screen = play.Do("tap 160 190");
 			Assert.Equal("StartMenu", Application.loadedLevelName);
 			foreach (string button in new[] { "exitIcon", "garnetorIcon", "playIcon", "optionsIcon" }) {
 				Assert.Contains("Button '" + button + "'", screen);
 			}
+			Assert.Contains("text 'FPS: 50.00'", screen);
 		}
 	}
 }

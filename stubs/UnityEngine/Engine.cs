@@ -37,7 +37,10 @@ namespace UnityEngine {
 
 		// Forgets every object and all time, as a new start of the program does.
 		public static void Reset(int seed) {
-			foreach (GameObject go in Objects.ToArray()) go.destroyed = true;
+			foreach (GameObject go in Objects.ToArray()) {
+				go.destroyed = true;
+				foreach (Component c in go.components) c.destroyed = true;
+			}
 			Objects.Clear();
 			invokes.Clear();
 			invokeNames.Clear();

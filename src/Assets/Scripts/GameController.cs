@@ -73,7 +73,7 @@ public class GameController : MonoBehaviour {
 		storyDungeons.Add(31, 4);
 		storyDungeons.Add(41, 5);
 		
-		SetLanguage("en");
+		Loca.SetLanguage(GetLanguage());
 		
 		playerManager.Init(this);
 		SetPlayer();
@@ -93,6 +93,7 @@ public class GameController : MonoBehaviour {
 	}
 	
 	public void CheckLanguage(){
+		if(GetLanguage() == string.Empty) gui.EnableGui("LangSelectorGUI");
 	}
 	private string GetLanguage(){
 		return PlayerPrefs.GetString("language", "");

@@ -131,6 +131,14 @@ public class GuiController : MonoBehaviour
             EnableGui(startMenuGui);
             gc.CheckLanguage();
         }
+        else if (Application.loadedLevelName == "News")
+        {
+            EnableGui(newsGui);
+        }
+        else if (Application.loadedLevelName == "Options")
+        {
+            EnableGui(optionsGui);
+        }
         else if(LevelController.GetInstance() != null)
         {
             EnableGui(levelGui);
