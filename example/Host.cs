@@ -92,7 +92,7 @@ public static class Host {
 			string where = string.Format(CultureInfo.InvariantCulture, " at {0:0},{1:0}", at.x, at.y);
 			var mesh = go.GetComponent<TextMesh>();
 			if (mesh != null) text.AppendLine("  text '" + mesh.text + "'" + where);
-			else if (go.renderer != null && go.renderer.enabled) text.AppendLine("  " + go.name + where);
+			else if (go.renderer != null && go.renderer.enabled) text.AppendLine("  " + (t.parent == null ? "" : t.parent.name + "/") + go.name + where);
 		}
 		foreach (string line in Engine.Output) text.AppendLine("  " + line);
 		Engine.Output.Clear();

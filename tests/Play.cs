@@ -28,6 +28,18 @@ public sealed class Play : IDisposable {
 		return Do("wait 3", "tap 160 190");
 	}
 
+	// From the start menu through the selector and the first story to level 1's start screen.
+	public string ToLevelOne() {
+		return Do("tap 193 366", "wait 1", "tap 32 71", "wait 1", "tap 160 240", "wait 1");
+	}
+
+	// From a level's start screen: play, the ball onto the first spoing, launched with a tilt right onto the second,
+	// then from there into the goal; the end screen follows.
+	public string Win(float waitOnTheFirstSpoing) {
+		return Do("tap 160 339", "wait 1", "tap 160 400", "wait " + waitOnTheFirstSpoing, "drag 160 240 160 330",
+			"tilt 0.5", "wait 1.4", "tilt 0", "wait 2", "drag 164 226 164 316", "wait 4");
+	}
+
 	// Quits as the player does and starts the program again on the same PlayerPrefs.
 	public void Restart() {
 		Do("quit");

@@ -281,11 +281,16 @@ namespace UnityEngine {
 	public enum Space { World, Self }
 
 	public sealed class Transform : Component {
-		internal Transform parent;
+		Transform parentTransform;
 		internal readonly List<Transform> children = new List<Transform>();
 		public Vector3 localPosition;
 		public Quaternion rotation = Quaternion.identity;
 		public Vector3 localScale = Vector3.one;
+
+		public Transform parent {
+			get { return parentTransform; }
+			set { SetParent(value); }
+		}
 
 		public Vector3 position {
 			get { return parent == null ? localPosition : parent.position + localPosition; }
@@ -294,7 +299,7 @@ namespace UnityEngine {
 
 		public void SetParent(Transform p) {
 			if (parent != null) parent.children.Remove(this);
-			parent = p;
+			parentTransform = p;
 			if (p != null) p.children.Add(this);
 		}
 

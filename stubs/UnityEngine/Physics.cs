@@ -9,11 +9,23 @@ namespace UnityEngine {
 	public class Rigidbody : Component {
 		public Vector3 velocity;
 		public float drag;
-		public bool isKinematic;
+		bool kinematic;
 		public float mass = 1;
 		internal Vector3 force;
 
-		public void AddForce(Vector3 f) { force += f; }
+		// A kinematic body is moved by the scripts; it keeps no velocity of its own.
+		public bool isKinematic {
+			get { return kinematic; }
+			set {
+				kinematic = value;
+				if (value) velocity = Vector3.zero;
+			}
+		}
+
+		// Like Unity, a body that is not simulated takes no force.
+		public void AddForce(Vector3 f) {
+			if (gameObject.activeInHierarchy) force += f;
+		}
 	}
 
 	public class Collider : Component {

@@ -11,7 +11,7 @@ public class Spoing : MonoBehaviour {
 	public GameObject cordRight;
 	public GameObject hint;
 	
-	public Vector3 power = new Vector3(2, 10, 0);
+	public Vector3 power;
 	public bool activated;
 	public bool isSaveSpoing;
 	public float onDuration;
