@@ -53,6 +53,7 @@ namespace UnityEngine {
 			loadedLevelName = string.Empty;
 			Random.InitState(seed);
 			Input.ClearTouch();
+			Input.acceleration = Vector3.zero;
 			Physics.Reset();
 			PlayerPrefs.Load();
 		}
