@@ -18,7 +18,6 @@ public class UIStateToggleBtn : MonoBehaviour {
 	public string[] stateNames = { "On", "Off" };
 	int state;
 
-	public int StateNum { get { return state; } }
 	public string StateName { get { return stateNames[state]; } }
 
 	public void SetState(int s) { state = s; }

@@ -20,13 +20,10 @@ public class MenuTests {
 	[Fact]
 	public void TheLiteBuildOffersTheFullVersion() {
 		using (var play = new Play()) {
-			Settings.Lite = true;
-			try {
+			play.AsLite(() => {
 				play.ToStartMenu();
 				Assert.Contains(StoreLink, play.Do("tap 160 416"));
-			} finally {
-				Settings.Lite = false;
-			}
+			});
 		}
 	}
 

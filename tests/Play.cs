@@ -46,6 +46,17 @@ public sealed class Play : IDisposable {
 		Host.Boot(prefs);
 	}
 
+	// Starts again as the Lite build for the test; the setting is put back after.
+	public void AsLite(Action test) {
+		Settings.Lite = true;
+		try {
+			Restart();
+			test();
+		} finally {
+			Settings.Lite = false;
+		}
+	}
+
 	public void Dispose() {
 		File.Delete(prefs);
 	}

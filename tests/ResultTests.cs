@@ -69,17 +69,13 @@ public class ResultTests {
 			Assert.DoesNotContain("Button 'playIcon' [210,250", play.Do("tap 160 320", "wait 0.1"));
 		}
 		using (var play = new Play()) {
-			Settings.Lite = true;
-			try {
-				play.Restart();
+			play.AsLite(() => {
 				play.ToStartMenu();
 				play.Do("tap 193 345", "wait 1", "tap 288 114", "wait 1");
 				string screen = play.Win(2);
 				Assert.DoesNotContain("Gate locked", screen);
 				Assert.DoesNotContain("Button 'playIcon' [210,250", screen);
-			} finally {
-				Settings.Lite = false;
-			}
+			});
 		}
 	}
 

@@ -51,14 +51,11 @@ public class SelectorTests {
 	[Fact]
 	public void TheLiteSelectorAsksToBuyTheFullVersion() {
 		using (var play = new Play()) {
-			Settings.Lite = true;
-			try {
+			play.AsLite(() => {
 				play.ToStartMenu();
 				play.Do("tap 193 345", "wait 1");
 				Assert.Contains("Label 'Get all 50 dungeons in the full version.'", play.Do("tap 160 460", "wait 0.1"));
-			} finally {
-				Settings.Lite = false;
-			}
+			});
 		}
 	}
 }

@@ -70,7 +70,6 @@ namespace UnityEngine {
 			return true;
 		}
 
-		public static void Label(Rect r, string text) { Add("Label", r, text); }
 		public static void Label(Rect r, string text, GUIStyle style) { Add("Label", r, text); }
 		public static void Label(Rect r, Texture image) { Add("Label", r, Name(image)); }
 		public static void Box(Rect r, string text) { Add("Box", r, text); }

@@ -77,7 +77,6 @@ namespace UnityEngine {
 
 	public class Animation : Behaviour {
 		readonly Dictionary<string, AnimationState> states = new Dictionary<string, AnimationState>();
-		public string playing;
 
 		public AnimationState this[string name] {
 			get {
@@ -87,10 +86,7 @@ namespace UnityEngine {
 		}
 
 		public bool Play() { return Play("default"); }
-		public bool Play(string name) {
-			playing = name;
-			return true;
-		}
+		public bool Play(string name) { return true; }
 	}
 
 	public class ParticleEmitter : Component {

@@ -47,6 +47,5 @@ namespace UnityEngine {
 		public static void SetInt(string key, int value) { Set(key, value.ToString(CultureInfo.InvariantCulture)); }
 		public static void SetFloat(string key, float value) { Set(key, value.ToString("R", CultureInfo.InvariantCulture)); }
 		public static void SetString(string key, string value) { Set(key, value); }
-		public static bool HasKey(string key) { return values.ContainsKey(key); }
 	}
 }
