@@ -32,11 +32,6 @@ namespace UnityEngine {
 		public override int GetHashCode() { return id; }
 		public override string ToString() { return name; }
 
-		public static Object Instantiate(Object original) {
-			GameObject source = original as GameObject ?? ((Component)original).gameObject;
-			return Instantiate(original, source.transform.position, source.transform.rotation);
-		}
-
 		// Clones the object with its children and components; fields that pointed inside the original point at the copies.
 		public static Object Instantiate(Object original, Vector3 position, Quaternion rotation) {
 			GameObject source = original as GameObject ?? ((Component)original).gameObject;
