@@ -54,7 +54,7 @@ namespace UnityEngine {
 		internal static void Reset() { touching.Clear(); }
 
 		static IEnumerable<T> Active<T>() where T : Component {
-			return Engine.Objects.Where(go => go.activeInHierarchy).SelectMany(go => go.components.OfType<T>()).ToArray();
+			return Object.FindObjectsOfType(typeof(T)).Cast<T>();
 		}
 
 		// One fixed step: moves the rigidbodies, then sends OnTriggerEnter to both sides of each new overlap.
