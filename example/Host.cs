@@ -1,6 +1,7 @@
 // The host's part of the program (Unity's, on a phone): starts the game at its PreLoader scene, runs the frame loop,
 // turns typed commands into touches and tilt, and tells what the screen shows.
 using System;
+using System.Collections.Generic;
 using System.Globalization;
 using System.Linq;
 using System.Text;
@@ -8,6 +9,8 @@ using UnityEngine;
 
 public static class Host {
 	public const string Commands = "tap x y | drag x1 y1 x2 y2 | tilt a | wait seconds | quit";
+	// How many numbers each command takes.
+	static readonly Dictionary<string, int> numbers = new Dictionary<string, int> { { "tap", 2 }, { "drag", 4 }, { "tilt", 1 }, { "wait", 1 }, { "quit", 0 } };
 
 	public static void Boot(string prefsPath) {
 		PlayerPrefs.path = prefsPath;
@@ -22,7 +25,11 @@ public static class Host {
 	public static bool Execute(string line) {
 		string[] words = line.Split(new[] { ' ', '\t' }, StringSplitOptions.RemoveEmptyEntries);
 		if (words.Length == 0) return true;
-		float[] n = words.Skip(1).Select(w => float.Parse(w, CultureInfo.InvariantCulture)).ToArray();
+		float[] n = words.Skip(1).Select(w => float.TryParse(w, NumberStyles.Float, CultureInfo.InvariantCulture, out float v) ? v : float.NaN).ToArray();
+		if (!numbers.TryGetValue(words[0], out int count) || n.Length < count || n.Any(float.IsNaN)) {
+			Engine.Output.Add("unknown command: " + line + " (" + Commands + ")");
+			return true;
+		}
 		switch (words[0]) {
 			case "tap":
 				Touch(n[0], n[1], TouchPhase.Began);
@@ -41,9 +48,6 @@ public static class Host {
 				break;
 			case "quit":
 				Engine.QuitRequested = true;
-				break;
-			default:
-				Engine.Output.Add("unknown command: " + line + " (" + Commands + ")");
 				break;
 		}
 		if (!Engine.QuitRequested) return true;

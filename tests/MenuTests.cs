@@ -31,7 +31,7 @@ public class MenuTests {
 	public void OptionsVolumesAreKeptOverARestart() {
 		using (var play = new Play()) {
 			play.ToStartMenu();
-			play.Do("tap 259 366", "tap 214 145", "tap 171 195", "wait 0.1");
+			play.Do("tap 259 366", "drag 140 145 214 145", "tap 171 195", "drag 20 195 290 195", "wait 0.1");
 			GameController game = GameController.GetInstance();
 			Assert.Equal(0.5f, game.musicVolume, 2);
 			Assert.Equal(0.25f, game.soundVolume, 2);

@@ -16,4 +16,14 @@ public class StartTests {
 			Assert.Contains("text 'FPS: 50.00'", screen);
 		}
 	}
+
+	[Fact]
+	public void AMistypedCommandIsAnsweredAndTheGameGoesOn() {
+		using (var play = new Play()) {
+			foreach (string line in new[] { "tap 160", "wait x", "jump" }) {
+				Assert.Contains("unknown command: " + line, play.Do(line));
+			}
+			Assert.Contains("== StartMenu", play.Do("wait 3"));
+		}
+	}
 }

@@ -1,5 +1,6 @@
 // Stand-in for the Unity engine (not rebuilt): immediate-mode GUI at 320 x 480. Each frame's drawn items are kept
-// for the host to print; a button is pressed when the frame's click lies in its rect.
+// for the host to print; a button is pressed when the frame's click lies in its rect, and a slider that took the click
+// follows the finger until it is lifted.
 using System.Collections.Generic;
 
 namespace UnityEngine {
@@ -35,12 +36,14 @@ namespace UnityEngine {
 		static readonly Stack<Vector2> offsets = new Stack<Vector2>();
 		static Vector2? click;
 		static Rect? openWindow;
+		static Rect? sliding;
 
 		internal static void BeginFrame() {
 			drawing.Clear();
 			windows.Clear();
 			offsets.Clear();
 			click = Input.Click;
+			if (click != null || Input.Finger == null) sliding = null;
 		}
 
 		internal static void EndFrame() {
@@ -82,9 +85,9 @@ namespace UnityEngine {
 
 		public static float HorizontalSlider(Rect r, float value, float left, float right) {
 			Rect placed = Add("Slider", r, value.ToString("0.00"));
-			Vector2? at = click;
-			if (!Hit(placed)) return value;
-			return left + (right - left) * Mathf.Clamp01((at.Value.x - placed.x) / placed.width);
+			if (Hit(placed)) sliding = placed;
+			else if (!placed.Equals(sliding)) return value;
+			return left + (right - left) * Mathf.Clamp01((Input.Finger.Value.x - placed.x) / placed.width);
 		}
 
 		public static Rect Window(int id, Rect r, WindowFunction func, string text) { return Window(id, r, func, text, "window"); }

@@ -28,13 +28,13 @@ namespace UnityEngine {
 
 		public static void ClearTouch() { touching = false; }
 
-		// Where a touch began this frame, in GUI coordinates (from the top left).
-		internal static Vector2? Click {
-			get {
-				if (!touching || touch.phase != TouchPhase.Began) return null;
-				return new Vector2(touch.position.x, Screen.height - touch.position.y);
-			}
+		// Where the finger touches this frame, in GUI coordinates (from the top left).
+		internal static Vector2? Finger {
+			get { return touching ? new Vector2(touch.position.x, Screen.height - touch.position.y) : (Vector2?)null; }
 		}
+
+		// Where a touch began this frame.
+		internal static Vector2? Click { get { return touch.phase == TouchPhase.Began ? Finger : null; } }
 
 		public static int touchCount { get { return touching ? 1 : 0; } }
 		public static Touch GetTouch(int index) { return touch; }
