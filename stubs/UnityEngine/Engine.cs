@@ -14,8 +14,7 @@ namespace UnityEngine {
 		internal static readonly List<GameObject> Objects = new List<GameObject>();
 		static readonly Dictionary<string, Action> scenes = new Dictionary<string, Action>();
 		static readonly List<string> sceneNames = new List<string>();
-		static readonly List<KeyValuePair<double, MonoBehaviour>> invokes = new List<KeyValuePair<double, MonoBehaviour>>();
-		static readonly List<string> invokeNames = new List<string>();
+		static readonly List<(double at, MonoBehaviour mb, string name)> invokes = new List<(double at, MonoBehaviour mb, string name)>();
 		static readonly List<KeyValuePair<double, Object>> destroys = new List<KeyValuePair<double, Object>>();
 		static readonly Dictionary<string, MethodInfo> methods = new Dictionary<string, MethodInfo>();
 		static string pendingLevel;
@@ -43,7 +42,6 @@ namespace UnityEngine {
 			}
 			Objects.Clear();
 			invokes.Clear();
-			invokeNames.Clear();
 			destroys.Clear();
 			Output.Clear();
 			pendingLevel = null;
@@ -88,9 +86,7 @@ namespace UnityEngine {
 			}
 			Broadcast("LateUpdate");
 			GUI.BeginFrame();
-			foreach (MonoBehaviour mb in Live().Where(b => b.started).ToArray()) {
-				if (mb.enabled && mb.gameObject.activeInHierarchy) Call(mb, "OnGUI");
-			}
+			Broadcast("OnGUI");
 			GUI.EndFrame();
 			EndOfFrame();
 		}
@@ -102,15 +98,7 @@ namespace UnityEngine {
 		}
 
 		static MonoBehaviour[] Live() {
-			var list = new List<MonoBehaviour>();
-			foreach (GameObject go in Objects.ToArray()) {
-				if (!go.activeInHierarchy) continue;
-				foreach (Component c in go.components) {
-					var mb = c as MonoBehaviour;
-					if (mb != null && mb.enabled && mb.awoken) list.Add(mb);
-				}
-			}
-			return list.ToArray();
+			return Object.FindObjectsOfType(typeof(MonoBehaviour)).Cast<MonoBehaviour>().Where(mb => mb.enabled && mb.awoken).ToArray();
 		}
 
 		static void Broadcast(string message) {
@@ -121,11 +109,9 @@ namespace UnityEngine {
 
 		static void RunInvokes() {
 			for (int i = 0; i < invokes.Count; i++) {
-				if (invokes[i].Key > time + 1e-4) continue;
-				MonoBehaviour mb = invokes[i].Value;
-				string name = invokeNames[i];
+				if (invokes[i].at > time + 1e-4) continue;
+				var (_, mb, name) = invokes[i];
 				invokes.RemoveAt(i);
-				invokeNames.RemoveAt(i);
 				i--;
 				if (mb && !Call(mb, name)) {
 					Debug.LogError("Trying to Invoke method: " + mb.GetType().Name + "." + name + " couldn't be called.");
@@ -134,8 +120,7 @@ namespace UnityEngine {
 		}
 
 		internal static void AddInvoke(MonoBehaviour mb, string name, float delay) {
-			invokes.Add(new KeyValuePair<double, MonoBehaviour>(time + delay, mb));
-			invokeNames.Add(name);
+			invokes.Add((time + delay, mb, name));
 		}
 
 		internal static void Step(Coroutine co) {

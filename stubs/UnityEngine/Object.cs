@@ -69,13 +69,8 @@ namespace UnityEngine {
 		public static void Destroy(Object obj, float t) { Engine.Destroy(obj, t); }
 
 		public static Object FindObjectOfType(Type type) {
-			foreach (GameObject go in Engine.Objects) {
-				if (!go.activeInHierarchy) continue;
-				foreach (Component c in go.components) {
-					if (type.IsInstanceOfType(c)) return c;
-				}
-			}
-			return null;
+			Object[] found = FindObjectsOfType(type);
+			return found.Length > 0 ? found[0] : null;
 		}
 
 		public static Object[] FindObjectsOfType(Type type) {
