@@ -10,7 +10,7 @@ public static partial class Scenes {
 
 	static GameObject Box(string name, Vector3 position, Vector3 size, GameObject parent, bool asset = false) {
 		GameObject go = Make(name, position, parent, asset);
-		go.AddComponent<Collider>().size = size;
+		go.AddComponent<BoxCollider>().size = size;
 		return go;
 	}
 
@@ -52,7 +52,7 @@ public static partial class Scenes {
 		Vector3 mid = (start + end) / 2;
 		GameObject root = Make(name, mid, null, asset);
 		Spoing spoing = root.AddComponent<Spoing>();
-		spoing.power = new Vector3(2, 20, 0);
+		spoing.power = new Vector3(4, 40, 0);
 		spoing.pointLeft = Visible(Make("pointLeft", start, root, asset), "spoingEnd");
 		spoing.pointRight = Visible(Make("pointRight", end, root, asset), "spoingEnd");
 		spoing.mid = Make("mid", mid, root, asset);

@@ -117,13 +117,25 @@ public class LevelTests {
 	}
 
 	[Fact]
+	public void ASecondPointNotLevelWithTheFirstTurnsTheFirstIntoOneCollectablePoint() {
+		using (Play play = OnFirstSpoing()) {
+			Level.collectedPoints = 3;
+			play.Do("tap 125 155", "tap 195 300");
+			Assert.Equal(1, Level.collectedPoints);
+			Assert.Single(UnityEngine.Object.FindObjectsOfType(typeof(CollectPoint)), c => c.name == "CollectPoint(Clone)");
+			Assert.NotNull(GameObject.Find("spoingInCreation(Clone)"));
+		}
+	}
+
+	[Fact]
 	public void TheDarkAndTheDeathZoneRespawnTheBallAtTheLastSaveSpoing() {
 		using (Play play = OnFirstSpoing()) {
+			GameObject ball = Ball;
 			play.Do("drag 160 240 160 330", "tilt -1.5");
 			float darkSince = 0;
 			while (!Engine.Output.Exists(line => line.StartsWith("sound: destroySound")) && Time.time < 100) {
 				Host.Execute("wait 0.02");
-				if (darkSince == 0 && Ball.transform.position.x < -3.9f) darkSince = Time.time;
+				if (darkSince == 0 && ball.transform.position.x < -3.9f) darkSince = Time.time;
 			}
 			Assert.InRange(Time.time - darkSince, Settings.maxTimeOutOfBounds, Settings.maxTimeOutOfBounds + 0.3f);
 			Assert.True(Level.hasBallCrashed);
@@ -132,7 +144,7 @@ public class LevelTests {
 			Assert.Contains("sound: destroySound", screen);
 			Assert.Contains("DestroyEffect(Clone) at", screen);
 			Assert.Equal("Spoing_first", Level.lastSpoingName);
-			Assert.InRange(Ball.transform.position.x, 0, 0.5f);
+			Assert.InRange(ball.transform.position.x, 0, 0.5f);
 		}
 	}
 

@@ -37,6 +37,9 @@ public class MenuTests {
 			Assert.Equal(0.25f, game.soundVolume, 2);
 			Assert.Equal(0.5f, game.audio.volume, 2);
 			Assert.Contains("Button 'playIcon'", play.Do("tap 20 20"));
+			play.Do("tap 259 366");
+			game.gui.DisableGui("OptionsGUI");
+			Assert.Contains("Button 'playIcon'", play.Do("wait 0.1"));
 			play.Restart();
 			play.Do("wait 3");
 			Assert.Equal(0.5f, GameController.GetInstance().musicVolume, 2);

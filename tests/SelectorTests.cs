@@ -45,6 +45,14 @@ public class SelectorTests {
 			game.ContinueLevel();
 			play.Do("wait 1");
 			Assert.Equal("Story1", Application.loadedLevelName);
+
+			Player player = game.playerManager.Player;
+			player.LevelTimes.Add(50, new LevelTime { Level = 50, Time = 60 });
+			player.Level = 20;
+			player.LevelPointsSum = 80;
+			game.ContinueLevel();
+			play.Do("wait 1");
+			Assert.Equal("Level50", Application.loadedLevelName);
 		}
 	}
 

@@ -34,7 +34,7 @@ public class GuiBackground : MonoBehaviour {
   float randomNumber;
 
   void Awake() {
-    randomNumber = UnityEngine.Random.Range(0, 5);
+    randomNumber = UnityEngine.Random.Range(0, 6);
     if (randomNumber == 0) {
       timeSinceLoad = 0;
     } 

@@ -50,6 +50,7 @@ public Material saveSpoingMaterial;
 public LevelGUI levelGUI;
 public LevelUI levelUI;
 public bool hasBallCrashed;
+private bool isBallRespawning;
 private static LevelController instance;
 
 
@@ -122,7 +123,6 @@ public void StartLoop() {
 	loop.volume = 0;
 	loop.Play();
 	fade = 1;
-	loop.volume = gameController.GetMusicVolume();		
 }
 
 private void LoopFade() {
@@ -293,6 +293,7 @@ private AudioClip getClip(float spoingLength) {
 								c.hasTimeBonus = false;
 
                             	Destroy(p1);
+								p1 = null;
 								if(collectedPoints == 0) {
                             		collectedPointsTemp = Instantiate(collectPoint, touchPos, gameObject.transform.rotation ) as GameObject;
 									collectedPointsTemp.transform.Rotate(new Vector3(0, 180, 0));
@@ -415,6 +416,7 @@ private AudioClip getClip(float spoingLength) {
 								c.hasTimeBonus = false;
 
                             	Destroy(p1);
+								p1 = null;
 								if(collectedPoints == 0) {
                             		collectedPointsTemp = Instantiate(collectPoint, touchPos, gameObject.transform.rotation ) as GameObject;
 									collectedPointsTemp.transform.Rotate(new Vector3(0, 180, 0));
@@ -500,7 +502,7 @@ private AudioClip getClip(float spoingLength) {
 	if(!levelStarted) {
 		 ball.SetActive(false);
 	} 
-	else {
+	else if(!isBallRespawning) {
 		 	ball.SetActive(true);
 		}
 
@@ -535,9 +537,9 @@ private AudioClip getClip(float spoingLength) {
 		else {
 			vx.x = GetHorizontalAcceleration(10);
 			vy.y = -10;
+			ball.GetComponent<Rigidbody>().AddForce(vx);
+		    ball.GetComponent<Rigidbody>().AddForce(vy);
 		}
-		ball.GetComponent<Rigidbody>().AddForce(vx);
-	    ball.GetComponent<Rigidbody>().AddForce(vy);
     }
     
 	public void ResetSpoing() {
@@ -645,6 +647,7 @@ private AudioClip getClip(float spoingLength) {
 		AudioSource.PlayClipAtPoint(destroySound, transform.position, 
 											gameController.GetSoundVolume());
 		
+		isBallRespawning = true;
 		ball.SetActive(false);
 		GameObject effect = Instantiate(
 									ballState.destroyEffect, ballPos , Quaternion.identity) as GameObject;
@@ -662,6 +665,7 @@ private AudioClip getClip(float spoingLength) {
 	IEnumerator WaitAndDestroy(GameObject effect) {
     	yield return new WaitForSeconds(1);
     	Destroy(effect);	
+		isBallRespawning = false;
 		ball.SetActive(true);
 	}
 	

@@ -33,7 +33,6 @@ public class NewsGUI : MonoBehaviour {
 		GUI.Label(new Rect(Scale.W(5), Scale.H(48), Scale.W(235), Scale.H(80)), Loca.Text("newsFireCraftDescription"), Scale.Style("Small", "Light", "Left"));
 		
 		if(GUI.Button(new Rect(0, Scale.H(140), gui.width, Scale.H(40)), string.Empty, "BalkenButton")) {
-			gui.OnButtonPressed();
 			OnFireCraftClicked();	
 		}
 		GUI.Label(new Rect(0, Scale.H(140), gui.width, Scale.H(40)), Loca.Text("getNewApp"), Scale.Style("Big", "Bold", "Middle"));

@@ -29,16 +29,20 @@ namespace UnityEngine {
 	}
 
 	public class Collider : Component {
-		// The box, in world units, centred on the object.
-		public Vector3 size = Vector3.one;
+		// The box, in world units, centred on the object; only a BoxCollider lets the scripts set it.
+		internal Vector3 box = Vector3.one;
 
-		internal Vector3 Min { get { return transform.position - size * 0.5f; } }
-		internal Vector3 Max { get { return transform.position + size * 0.5f; } }
+		internal Vector3 Min { get { return transform.position - box * 0.5f; } }
+		internal Vector3 Max { get { return transform.position + box * 0.5f; } }
 
 		internal bool Overlaps(Collider o) {
 			Vector3 a0 = Min, a1 = Max, b0 = o.Min, b1 = o.Max;
 			return a0.x < b1.x && b0.x < a1.x && a0.y < b1.y && b0.y < a1.y && a0.z < b1.z && b0.z < a1.z;
 		}
+	}
+
+	public class BoxCollider : Collider {
+		public Vector3 size { get { return box; } set { box = value; } }
 	}
 
 	public struct RaycastHit {
@@ -117,7 +121,7 @@ namespace UnityEngine {
 				hit.collider = c;
 				hit.distance = near;
 				hit.point = origin + d * near;
-				hit.textureCoord = new Vector2((hit.point.x - min.x) / c.size.x, (hit.point.y - min.y) / c.size.y);
+				hit.textureCoord = new Vector2((hit.point.x - min.x) / c.box.x, (hit.point.y - min.y) / c.box.y);
 			}
 			return hit.collider != null;
 		}

@@ -212,7 +212,7 @@ public class GameController : MonoBehaviour {
 		
 		if(lastLevelNumber <= 1){ return 1; }
 		
-		if(LevelLocked(lastLevelNumber) || !HasMinTime(lastLevelNumber-1) ){
+		if(lastLevelNumber > Settings.maxLevel || LevelLocked(lastLevelNumber) || !HasMinTime(lastLevelNumber-1) ){
 			return lastLevelNumber-1; // If Level has no minTime, return current level (last played level)
 		}else{
 			return lastLevelNumber;

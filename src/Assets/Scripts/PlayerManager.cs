@@ -149,7 +149,7 @@ public class PlayerManager : MonoBehaviour {
 		// player level
 		int[] levelForAchievement = { 5, 10, 15, 25, 40 };
 		for (int i=0; i<levelForAchievement.Length; i++) {
-			if (player.Level == levelForAchievement[i]) {
+			if (player.Level >= levelForAchievement[i]) {
 				a = new Achievement(AchieveCategory.PlayerLevel, i);
 				CheckAchievement(a, true );
 			}

@@ -42,7 +42,7 @@ public class Spoing : MonoBehaviour {
 		pointRight.transform.position = end;
 		mid.transform.position = middle;
 		zone.transform.position = middle + new Vector3(0, 0.3f, 0);
-		zone.GetComponent<Collider>().size = new Vector3(Mathf.Clamp(end.x - start.x, 0.5f, 100), 1, 1);
+		zone.GetComponent<BoxCollider>().size = new Vector3(Mathf.Clamp(end.x - start.x, 0.5f, 100), 1, 1);
 		DrawCords(mid);
 	}
 	

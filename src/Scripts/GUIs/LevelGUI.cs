@@ -196,12 +196,6 @@ public class LevelGUI : MonoBehaviour
         GUILayout.BeginArea(new Rect(0, Scale.H(150), gui.width, Scale.H(250)));
         RenderMedals();
 
-        if (showRecord)
-        {
-            GUI.Label(new Rect(Scale.W(5), Scale.H(87), Scale.W(100), Scale.H(40)), Loca.Text("record"), Scale.Style("Small", "Light", "Left"));
-            GUI.Label(new Rect(Scale.W(100), Scale.H(87), Scale.W(100), Scale.H(40)), myBestTimeString, Scale.Style("Small", "Light", "Left"));
-        }
-
         if (GUI.Button(new Rect(gui.width / 2 - Scale.W(110), Scale.H(125), Scale.H(50), Scale.H(50)), gui.exitIcon, "SmallButton"))
         {
             gui.OnButtonPressed();

@@ -35,8 +35,8 @@ public class CollectSound : MonoBehaviour
 
 	void Awake () 
 	{
-		playThisClip = Random.Range(0, clips.Length-1);
-		int farbe = Random.Range(0, 5);
+		playThisClip = Random.Range(0, clips.Length);
+		int farbe = Random.Range(0, 6);
 		
 		string col = "blau"; 
 		if(farbe == 0){ col = "blau"; }

@@ -17,7 +17,7 @@ public class Goal : MonoBehaviour
 	{
 		if(col.name == "Ball" && !shot)
 		{
-			int farbe = Random.Range(0, 4);
+			int farbe = Random.Range(0, 5);
 			
 			if(farbe == 0)
 			{

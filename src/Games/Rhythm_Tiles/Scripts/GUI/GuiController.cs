@@ -210,7 +210,7 @@ public class GuiController : MonoBehaviour
         foreach (var guiObject in AllGuis)
         {
             var gui = guiObject as MonoBehaviour;
-            if (gui.name == guiName)
+            if (gui.ToString() == "GuiController (" + guiName + ")")
             {
                 guiScript = gui;
             }
