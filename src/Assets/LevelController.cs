@@ -244,7 +244,7 @@ private AudioClip getClip(float spoingLength) {
                             	collectedPointsTemp = Instantiate(
                             	    collectPoint, touchPos, gameObject.transform.rotation ) as GameObject;
 								collectedPointsTemp.transform.Rotate(new Vector3(0, 180, 0));
-								CollectPoint c = collectedPointsTemp.GetComponent("CollectPoint") as CollectPoint;
+								CollectPoint c = collectedPointsTemp.GetComponent<CollectPoint>();
 								c.onlyCollectOnce = true;
 								c.hasTimeBonus = false;
 							}
@@ -288,7 +288,7 @@ private AudioClip getClip(float spoingLength) {
 								// point, spoing
 								collectedPointsTemp = Instantiate(collectPoint, p1.transform.position, gameObject.transform.rotation ) as GameObject;
 								collectedPointsTemp.transform.Rotate(new Vector3(0, 180, 0));
-								CollectPoint c = collectedPointsTemp.GetComponent("CollectPoint") as CollectPoint;
+								CollectPoint c = collectedPointsTemp.GetComponent<CollectPoint>();
 								c.onlyCollectOnce = true;
 								c.hasTimeBonus = false;
 
@@ -297,7 +297,7 @@ private AudioClip getClip(float spoingLength) {
 								if(collectedPoints == 0) {
                             		collectedPointsTemp = Instantiate(collectPoint, touchPos, gameObject.transform.rotation ) as GameObject;
 									collectedPointsTemp.transform.Rotate(new Vector3(0, 180, 0));
-									CollectPoint c2 = collectedPointsTemp.GetComponent("CollectPoint") as CollectPoint;
+									CollectPoint c2 = collectedPointsTemp.GetComponent<CollectPoint>();
 									c2.onlyCollectOnce = true;
 									c2.hasTimeBonus = false;
 								}
@@ -305,7 +305,7 @@ private AudioClip getClip(float spoingLength) {
 									if(p1) {
 	                            		collectedPointsTemp = Instantiate(collectPoint, p1.transform.position, gameObject.transform.rotation ) as GameObject;
 										collectedPointsTemp.transform.Rotate(new Vector3(0, 180, 0));
-										CollectPoint c3 = collectedPointsTemp.GetComponent("CollectPoint") as CollectPoint;
+										CollectPoint c3 = collectedPointsTemp.GetComponent<CollectPoint>();
 										c3.onlyCollectOnce = true;
 										c3.hasTimeBonus = false;
                             			Destroy(p1);								
@@ -343,7 +343,7 @@ private AudioClip getClip(float spoingLength) {
 		if(p1 && Time.time > p1ChangeToCollectPointTime) {
             collectedPointsTemp = Instantiate(collectPoint, p1.transform.position, gameObject.transform.rotation ) as GameObject;
 			collectedPointsTemp.transform.Rotate(new Vector3(0, 180, 0));
-			CollectPoint c = collectedPointsTemp.GetComponent("CollectPoint") as CollectPoint;
+			CollectPoint c = collectedPointsTemp.GetComponent<CollectPoint>();
 			c.onlyCollectOnce = true;
 			c.hasTimeBonus = false;
 			Destroy(p1);
@@ -367,7 +367,7 @@ private AudioClip getClip(float spoingLength) {
                             	collectedPointsTemp = Instantiate(
                             	    collectPoint, touchPos, gameObject.transform.rotation ) as GameObject;
 								collectedPointsTemp.transform.Rotate(new Vector3(0, 180, 0));
-								CollectPoint c = collectedPointsTemp.GetComponent("CollectPoint") as CollectPoint;
+								CollectPoint c = collectedPointsTemp.GetComponent<CollectPoint>();
 								c.onlyCollectOnce = true;
 								c.hasTimeBonus = false;
 							}
@@ -411,7 +411,7 @@ private AudioClip getClip(float spoingLength) {
 								// point, spoing
 								collectedPointsTemp = Instantiate(collectPoint, p1.transform.position, gameObject.transform.rotation ) as GameObject;
 								collectedPointsTemp.transform.Rotate(new Vector3(0, 180, 0));
-								CollectPoint c = collectedPointsTemp.GetComponent("CollectPoint") as CollectPoint;
+								CollectPoint c = collectedPointsTemp.GetComponent<CollectPoint>();
 								c.onlyCollectOnce = true;
 								c.hasTimeBonus = false;
 
@@ -420,7 +420,7 @@ private AudioClip getClip(float spoingLength) {
 								if(collectedPoints == 0) {
                             		collectedPointsTemp = Instantiate(collectPoint, touchPos, gameObject.transform.rotation ) as GameObject;
 									collectedPointsTemp.transform.Rotate(new Vector3(0, 180, 0));
-									CollectPoint c2 = collectedPointsTemp.GetComponent("CollectPoint") as CollectPoint;
+									CollectPoint c2 = collectedPointsTemp.GetComponent<CollectPoint>();
 									c2.onlyCollectOnce = true;
 									c2.hasTimeBonus = false;
 								}
@@ -428,7 +428,7 @@ private AudioClip getClip(float spoingLength) {
 									if(p1) {
 	                            		collectedPointsTemp = Instantiate(collectPoint, p1.transform.position, gameObject.transform.rotation ) as GameObject;
 										collectedPointsTemp.transform.Rotate(new Vector3(0, 180, 0));
-										CollectPoint c3 = collectedPointsTemp.GetComponent("CollectPoint") as CollectPoint;
+										CollectPoint c3 = collectedPointsTemp.GetComponent<CollectPoint>();
 										c3.onlyCollectOnce = true;
 										c3.hasTimeBonus = false;
                             			Destroy(p1);								
@@ -474,7 +474,7 @@ private AudioClip getClip(float spoingLength) {
 		if(p1 && Time.time > p1ChangeToCollectPointTime) {
             collectedPointsTemp = Instantiate(collectPoint, p1.transform.position, gameObject.transform.rotation ) as GameObject;
 			collectedPointsTemp.transform.Rotate(new Vector3(0, 180, 0));
-			CollectPoint c = collectedPointsTemp.GetComponent("CollectPoint") as CollectPoint;
+			CollectPoint c = collectedPointsTemp.GetComponent<CollectPoint>();
 			c.onlyCollectOnce = true;
 			c.hasTimeBonus = false;
 			Destroy(p1);

@@ -73,13 +73,13 @@ public class BallState : MonoBehaviour {
 		if(col.GetComponent<CollectPoint>() != null && levelController.isBallFree){
 			CollectPoint cp = col.GetComponent<CollectPoint>();
 			if(cp.isActive()){
-				levelController.CollectPoint(col.gameObject.GetComponent<CollectPoint>());
+				levelController.CollectPoint(cp);
 			}
 		}
 		if(col.GetComponent<CollectSound>() != null && levelController.isBallFree){
 			CollectSound cs = col.GetComponent<CollectSound>();
 			if(cs.isActive()){
-				levelController.CollectSound(col.gameObject.GetComponent<CollectSound>());
+				levelController.CollectSound(cs);
 			}
 		}
 	}

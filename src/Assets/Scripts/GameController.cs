@@ -61,7 +61,7 @@ public class GameController : MonoBehaviour {
 		
 		previewDots = System.Convert.ToBoolean( PlayerPrefs.GetInt("previewDots", 1) );
 		
-		this.hintsActivated = System.Array.CreateInstance(typeof(int), Settings.maxHints+1) as int[];
+		this.hintsActivated = new int[Settings.maxHints+1];
 		for(int i = 1; i <= Settings.maxHints; i++){
 			hintsActivated[i] = PlayerPrefs.GetInt("Hint"+i, 0);
 		}

@@ -161,7 +161,7 @@ public class PlayerManager : MonoBehaviour {
 	
 	public void SubmitScores()
 	{
-		PostToLeaderboard(currentLevelScore.Level, (float)currentLevelScore.Time);
+		PostToLeaderboard(currentLevelScore.Level, currentLevelScore.Time);
 		
 		PostCurrentAchievements();
 	}

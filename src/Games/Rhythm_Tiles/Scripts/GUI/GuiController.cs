@@ -149,9 +149,8 @@ public class GuiController : MonoBehaviour
     #region private functions
     void ResetAllGuis()
     {
-        foreach (var guiObject in AllGuis)
+        foreach (MonoBehaviour gui in AllGuis)
         {
-            var gui = guiObject as MonoBehaviour;
             if (gui.enabled == true)
             {
                 gui.enabled = false;
@@ -189,9 +188,8 @@ public class GuiController : MonoBehaviour
     public void EnableGui(string guiName)
     {
         MonoBehaviour guiScript = null;
-        foreach (var guiObject in AllGuis)
+        foreach (MonoBehaviour gui in AllGuis)
         {
-            var gui = guiObject as MonoBehaviour;
             if (gui.ToString() == "GuiController (" + guiName + ")")
             {
                 guiScript = gui;
@@ -207,9 +205,8 @@ public class GuiController : MonoBehaviour
     public void DisableGui(string guiName)
     {
         MonoBehaviour guiScript = null;
-        foreach (var guiObject in AllGuis)
+        foreach (MonoBehaviour gui in AllGuis)
         {
-            var gui = guiObject as MonoBehaviour;
             if (gui.ToString() == "GuiController (" + guiName + ")")
             {
                 guiScript = gui;
