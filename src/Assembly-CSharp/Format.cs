@@ -2,8 +2,6 @@ using System;
 using UnityEngine;
 
 public class Format : MonoBehaviour {
-  private static TimeSpan countDown;
-
   private static TimeSpan CountDown(DateTime date) {
     TimeSpan remaining = date - DateTime.Now;
     if (remaining.Ticks < 0) {
@@ -13,8 +11,7 @@ public class Format : MonoBehaviour {
   }
 
   private static string DateToCounter(DateTime date) {
-    countDown = CountDown(date);
-    return TimeToCounter(countDown);
+    return TimeToCounter(CountDown(date));
   }
 
   private static string TimeToCounter(TimeSpan time) {

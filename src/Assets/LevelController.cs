@@ -91,7 +91,6 @@ void Start () {
 	levelUI = FindObjectOfType(typeof(LevelUI)) as LevelUI;
 	InitStartScreen();
 	InitUI();
-	MedalTime medalTimes = Settings.GetMedalTimes(levelNumber);
 }
 
 // Update is called once per frame
@@ -493,9 +492,7 @@ private AudioClip getClip(float spoingLength) {
     }
 	
 	private float GetHorizontalAcceleration(float factor) {
-	    float h = 0;
-	    h = -Input.acceleration.y * factor;
-    	return h;
+	    return -Input.acceleration.y * factor;
 	}
 	
  private void UpdatePhysics() {

@@ -47,8 +47,6 @@ public class GameController : MonoBehaviour {
 	public SoundCat category;
 	public int trackIndex;
 	
-	static OnButtonPressed av;
-	
 	void OnDisable(){
 	    instance = null;
 	}
