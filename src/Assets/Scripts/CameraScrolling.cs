@@ -39,9 +39,9 @@ public class CameraScrolling : MonoBehaviour {
 		if(tempGoal){ return tempGoal.transform.position; }
 		
 		if(levelController.levelStarted){
-			Vector3 ballLog = camera.WorldToViewportPoint(ball.transform.position);
+			Vector3 ballViewportPos = camera.WorldToViewportPoint(ball.transform.position);
 			
-			if(ballLog.x>0.6f || ballLog.y>0.3f || ballLog.x<0.6f || ballLog.y<0.3f) {
+			if(ballViewportPos.x>0.6f || ballViewportPos.y>0.3f || ballViewportPos.x<0.6f || ballViewportPos.y<0.3f) {
 				if(levelController.activeSpoing == null){
 					return ball.transform.position;
 				}else{

@@ -169,8 +169,8 @@ public class GameController : MonoBehaviour {
 		
 		// Calculate xp process
 		float process = player.Xp - player.LevelUpPast;
-		float base_ = player.LevelUpNext - player.LevelUpPast;
-		player.XpProgress = process / base_;
+		float levelSpan = player.LevelUpNext - player.LevelUpPast;
+		player.XpProgress = process / levelSpan;
 		
 		levelTimes = 	playerManager.Player.LevelTimes;
 	}

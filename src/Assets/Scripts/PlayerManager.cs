@@ -130,13 +130,13 @@ public class PlayerManager : MonoBehaviour {
 		a = new Achievement(AchieveCategory.DungeonMaster, level);
 		if (lt.Points == 3 && !hasBallCrashed) { CheckAchievement(a, true); }
 		
-		LevelPack lp1 = GetNextLevelPack(level);
-		bool isLocked = lp1.Locked;
-		a = new Achievement(AchieveCategory.PackUnlock, lp1.Number);
+		LevelPack nextLevelPack = GetNextLevelPack(level);
+		bool isLocked = nextLevelPack.Locked;
+		a = new Achievement(AchieveCategory.PackUnlock, nextLevelPack.Number);
 		if (wasLocked != isLocked) { CheckAchievement(a, true); }
-		LevelPack lp2 = GetCurrentLevelPack(level);
-		a = new Achievement(AchieveCategory.PackMaster, lp2.Number);
-		if (HasMasteredPack(lp2)) { CheckAchievement(a, true); }
+		LevelPack currentLevelPack = GetCurrentLevelPack(level);
+		a = new Achievement(AchieveCategory.PackMaster, currentLevelPack.Number);
+		if (HasMasteredPack(currentLevelPack)) { CheckAchievement(a, true); }
 		
 		// points level
 		int[] pointsForAchievement = { 10, 50, 80, 120, 150 };

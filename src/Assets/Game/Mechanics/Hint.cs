@@ -103,14 +103,14 @@ public class Hint : MonoBehaviour
 
 		if(picture != null)
 		{
-			float defaultpictepos = gui.width*0.5f-Scale.H(30)*pictureScaleFactor+Scale.H(XOffset);
+			float picturePosX = gui.width*0.5f-Scale.H(30)*pictureScaleFactor+Scale.H(XOffset);
 			
 			if(triggeredAnimation != null)
             {
-				defaultpictepos = gui.width - Scale.H(140) + Scale.H(XOffset);
+				picturePosX = gui.width - Scale.H(140) + Scale.H(XOffset);
             }
 								
-			GUI.DrawTexture(new Rect(defaultpictepos,Scale.H(100)+Scale.H(heightOffset),Scale.H(60)*pictureScaleFactor,Scale.H(60)*pictureScaleFactor),picture);
+			GUI.DrawTexture(new Rect(picturePosX,Scale.H(100)+Scale.H(heightOffset),Scale.H(60)*pictureScaleFactor,Scale.H(60)*pictureScaleFactor),picture);
 		}
 						
 		GUI.DrawTexture(new Rect(0, Scale.H(180), gui.width, Scale.H(240)) ,gui.hintergrundGrau);
