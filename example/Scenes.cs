@@ -10,7 +10,7 @@ public static partial class Scenes {
 		Engine.AddScene("SplashScreen", SplashScreen);
 		Engine.AddScene("StartMenu", StartMenu);
 		Engine.AddScene("Selector1", Selector);
-		for (int level = 1; level <= 50; level++) {
+		for (int level = 1; level <= Settings.maxLevel; level++) {
 			int number = level;
 			Engine.AddScene("Level" + level, () => Level(number));
 		}

@@ -23,7 +23,7 @@ public static partial class Scenes {
 	static void Selector() {
 		MainCamera();
 		SelectorController selector = Make("SelectorController", Vector3.zero, null).AddComponent<SelectorController>();
-		for (int level = 1; level <= 50; level++) {
+		for (int level = 1; level <= Settings.maxLevel; level++) {
 			Vector3 at = World(32 + 64 * ((level - 1) % 5), 71 + 43 * ((level - 1) / 5), 10);
 			Visible(Box("Level" + level, at, new Vector3(0.9f, 0.9f, 0.2f), null), "levelButton");
 		}

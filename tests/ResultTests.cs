@@ -82,7 +82,7 @@ public class ResultTests {
 	[Fact]
 	public void AfterTheLastLevelComesTheLastStoryThenTheStartMenu() {
 		using (var play = new Play()) {
-			for (int level = 1; level <= 50; level++) PlayerPrefs.SetFloat("LevelTime_" + level, 1f);
+			for (int level = 1; level <= Settings.maxLevel; level++) PlayerPrefs.SetFloat("LevelTime_" + level, 1f);
 			PlayerPrefs.SetInt("player.xp", 5000);
 			play.Restart();
 			play.ToStartMenu();

@@ -30,7 +30,7 @@ public class PlayerManager : MonoBehaviour {
 		config = new Config();
 		player = new Player();
 		player.LevelTimes = new SortedList();
-		for (int l=0; l<=50; l++) {
+		for (int l=0; l<=Settings.maxLevel; l++) {
 			LevelTime lt = new LevelTime();
 			lt.Time = PlayerPrefs.GetFloat("LevelTime_"+l, 0f);
 			if (lt.Time > 0) {
